@@ -275,12 +275,11 @@ public class GameController : MonoBehaviour
 	}
 
 	private IEnumerator ZombieWaves(){
-		// Every mode currently plays normalWaves. gameMode changes only the score multiplier.
 		int count = 0;
 		int zombieCount = 0;
 		// easy (not in use)
 		if (gameMode == 1) {
-			gameWaves = normalWaves;
+			gameWaves = easyWaves;
 		} 
 		// normal
 		else if (gameMode == 2) {
@@ -288,7 +287,7 @@ public class GameController : MonoBehaviour
 		}
 		// hard
 		else if (gameMode == 3) {
-			gameWaves = normalWaves;
+			gameWaves = hardWaves;
 		}
 		while(true){
 			// Each wave entry is a ';'-separated record. Field 0 picks the kind: "1" is a soldier
@@ -365,7 +364,7 @@ public class GameController : MonoBehaviour
 					// The check runs after a spawn, so a count of 0 still spawns one zombie. If
 					// the pool runs out of inactive zombies, the wave ends with fewer than
 					// requested.
-					if (count == zombieCount) {
+					if (count >= zombieCount) {
 						break;
 					}
 				}
