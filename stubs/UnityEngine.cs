@@ -549,8 +549,9 @@ namespace UnityEngine
 	{
 		static int level;
 		public static int antiAliasing;
-		// Each level brings its own anti-aliasing; here every level has none.
-		public static void SetQualityLevel (int index) { level = index; antiAliasing = 0; }
+		// Each level brings its own anti-aliasing: here 2 from level 3 up, as the scripts' first label
+		// expects, and none below.
+		public static void SetQualityLevel (int index) { level = index; antiAliasing = index >= 3 ? 2 : 0; }
 		public static int GetQualityLevel () { return level; }
 	}
 
