@@ -125,6 +125,7 @@ public static class ExampleScene
 			Make("Point light" + i, trafficLight.transform).AddComponent<Light>();
 			Make("Cylinder" + i, trafficLight.transform).AddComponent<Renderer>().material = new Material { name = "Beacon" + i };
 		}
+		trafficLight.AddComponent<TrafficLight>();
 		GameObject billboard = Make("Billboard", null, 0, 10, 50);
 		billboard.AddComponent<Renderer>().material = new Material { name = "Fire" };
 		billboard.AddComponent<AnimatedTextureExtendedUV>();
