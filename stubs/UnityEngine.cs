@@ -51,7 +51,7 @@ namespace UnityEngine
 
 		public T AddComponent<T> () where T : Component, new() {
 			T component = Attach(new T());
-			if (Host.loaded && activeInHierarchy) Wake();
+			if (Host.loaded && activeInHierarchy && component is MonoBehaviour) (component as MonoBehaviour).Wake();
 			return component;
 		}
 
@@ -77,13 +77,7 @@ namespace UnityEngine
 		}
 
 		internal void Wake () {
-			foreach (MonoBehaviour m in Behaviours()) {
-				if (!m.awake) {
-					m.awake = true;
-					m.Call("Awake");
-				}
-				if (m.enabled && activeInHierarchy) m.Call("OnEnable");
-			}
+			foreach (MonoBehaviour m in Behaviours()) m.Wake();
 		}
 
 		void Changed (bool on) {
@@ -203,6 +197,14 @@ namespace UnityEngine
 	{
 		internal bool awake;
 		internal bool started;
+
+		internal void Wake () {
+			if (!awake) {
+				awake = true;
+				Call("Awake");
+			}
+			if (enabled && gameObject.activeInHierarchy) Call("OnEnable");
+		}
 
 		// Messages are found by reflection on public and private methods, as the engine does.
 		internal object Call (string methodName, object value = null) {
@@ -369,7 +371,7 @@ namespace UnityEngine
 		static System.Random random = new System.Random();
 		public static int seed { set { random = new System.Random(value); } }
 		public static int Range (int min, int max) { return max <= min ? min : random.Next(min, max); }
-		public static float Range (float min, float max) { return min + (float)random.NextDouble() * (max - min); }
+		public static float Range (float min, float max) { return min + (float)(random.Next(int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min); }
 	}
 
 	public static class Mathf
@@ -529,6 +531,7 @@ namespace UnityEngine
 
 		public float remainingDistance { get { return Vector3.Distance(transform.position, destination); } }
 
+		// A new destination sets a stopped agent moving again, as in the 4.x engine.
 		public bool SetDestination (Vector3 target) {
 			destination = target;
 			stopped = false;

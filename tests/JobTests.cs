@@ -247,6 +247,9 @@ public class JobTests : SceneTest
 		Assert.True(fireball.GetIsFlying());
 		Run("wait 1.1");
 		Assert.False(fireball.GetIsFlying() || fireball.collider.enabled);
+		fireball.StartFireball();
+		Run("wait 1");
+		Assert.True(fireball.GetIsFlying());
 	}
 
 	[Theory]
@@ -336,7 +339,7 @@ public class JobTests : SceneTest
 	[Fact]
 	public void AnimatedTextureShowsTheCellForTheTime () {
 		Material material = GameObject.Find("Billboard").GetComponent<Renderer>().material;
-		Run("wait 0.25");
+		Run("wait 0.65");
 		Assert.Equal(("(0.50, 0.75)", "(0.25, 0.25)"), (material.GetTextureOffset("_MainTex").ToString(), material.GetTextureScale("_MainTex").ToString()));
 	}
 
@@ -344,10 +347,12 @@ public class JobTests : SceneTest
 	public void DeadParticleUsesTheFirstIdleSystem () {
 		DeadParticle deadParticle = GameObject.Find("ZombieDeadParticle").GetComponent<DeadParticle>();
 		StartGame("0;0;1;3;4;0;1;0");
-		Run("send Zombie1 DoDamage 100", "send Zombie2 DoDamage 100", "wait 2.1");
-		Assert.All(deadParticle.deadParticles, p => Assert.True(p.isPlaying));
+		Run("send Zombie1 DoDamage 100", "wait 2.1");
+		Assert.Equal((true, false), (deadParticle.deadParticles[0].isPlaying, deadParticle.deadParticles[1].isPlaying));
 		Vector3 zombie1 = gui.zombies[0].transform.position;
 		Assert.Equal((zombie1 + gui.zombies[0].transform.forward * 2).ToString(), deadParticle.deadParticles[0].transform.position.ToString());
+		Run("send Zombie2 DoDamage 100", "wait 2.1");
+		Assert.True(deadParticle.deadParticles[1].isPlaying);
 		deadParticle.deadParticles[1].transform.position = new Vector3(9, 9, 9);
 		Run("send Zombie3 DoDamage 100", "wait 2.1");
 		Assert.Equal("(9.0, 9.0, 9.0)", deadParticle.deadParticles[1].transform.position.ToString());
