@@ -2,6 +2,7 @@
 // one a line, and runs frames of a fixed length between them (see README).
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -74,17 +75,17 @@ public static class Program
 
 	// What the first-person kit changes: a field or property of a component, by type name.
 	static void Set (GameObject target, string[] member, string value) {
-		foreach (Component c in target.transform.GetComponentsInChildren<Component>()) {
-			if (c.gameObject != target || c.GetType().Name != member[0]) continue;
-			FieldInfo field = c.GetType().GetField(member[1]);
-			PropertyInfo property = c.GetType().GetProperty(member[1]);
-			Type type = field != null ? field.FieldType : property.PropertyType;
-			object converted = Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
-			if (field != null) field.SetValue(c, converted);
-			else property.SetValue(c, converted);
+		Component c = target.transform.GetComponentsInChildren<Component>().FirstOrDefault(k => k.gameObject == target && k.GetType().Name == member[0]);
+		if (c == null) {
+			Console.WriteLine("no " + member[0] + " on " + target.name);
 			return;
 		}
-		Console.WriteLine("no " + member[0] + " on " + target.name);
+		FieldInfo field = c.GetType().GetField(member[1]);
+		PropertyInfo property = c.GetType().GetProperty(member[1]);
+		Type type = field != null ? field.FieldType : property.PropertyType;
+		object converted = Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+		if (field != null) field.SetValue(c, converted);
+		else property.SetValue(c, converted);
 	}
 
 	static void Show (GameObject gui) {
