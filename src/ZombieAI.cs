@@ -271,6 +271,7 @@ public class ZombieAI : MonoBehaviour {
 			StopCoroutine ("Hitted");
 			StopCoroutine ("Attack");
 			StopCoroutine ("AttackFire");
+			StopCoroutine ("AttackNPC");
 			
 			StartCoroutine ("Hitted");
 			

@@ -396,4 +396,14 @@ public class JobTests : SceneTest
 		Run("wait 1");
 		Assert.Contains(gui.zombiesNPC, z => z.enemyState == ZombieAI.EnemyState.AttackPlayer);
 	}
+
+	[Fact]
+	public void EscortKilledMidStrikeStaysDead () {
+		StartGame("1;100", "0;90;91;1;2;0;1;0");
+		ZombieAI escort = gui.zombiesNPC[0];
+		Run("wait 6");
+		Assert.Equal(ZombieAI.EnemyState.Attacking, escort.enemyState);
+		Run("send ZombieNPC1 DoDamage 100", "wait 1.5");
+		Assert.Equal(ZombieAI.EnemyState.Dead, escort.enemyState);
+	}
 }
