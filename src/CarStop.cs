@@ -48,7 +48,7 @@ public class CarStop : MonoBehaviour {
 				// The horn plays only during play; outside Ingame the car stops silently.
 				if (gameController.gameState == GameController.GameState.Ingame) {
 					carSound.volume = 0.2f;
-					((AudioSource)carSound.audio).clip = carHornClip;
+					carSound.audio.clip = carHornClip;
 					carSound.Play();
 				}
 				carAI.SetDriving(false);
