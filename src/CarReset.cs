@@ -10,7 +10,7 @@ public class CarReset : MonoBehaviour {
 	Vector3 carStartPos;
 	Quaternion carStartRot;
 	
-	GameController gui3dController;
+	GameController gameController;
 	
 	bool isReady = false;
 	
@@ -24,7 +24,7 @@ public class CarReset : MonoBehaviour {
 		carStartPos = new Vector3(13.8f, 2f, -161.8f);
 		carStartRot = GameObject.Find("Waypoint 011").transform.rotation;
 		
-		gui3dController = GameObject.Find("GUI").GetComponent<GameController>();
+		gameController = GameObject.Find("GUI").GetComponent<GameController>();
 	}
 	
 	/// <summary>
@@ -52,7 +52,7 @@ public class CarReset : MonoBehaviour {
 		isReady = false;
 		carWaypointTrackker.Reset();
 		car.SetActive(true);
-		gui3dController.carAmmoPickup.limit = 1;
+		gameController.carAmmoPickup.limit = 1;
 		carAI.SetDriving(true);
 	}
 }
