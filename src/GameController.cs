@@ -574,7 +574,7 @@ public class GameController : MonoBehaviour
 		tempArrayOne = theText.Split(new char[]{"\n"[0]});
 		for(int i = 0; i < (tempArrayOne.Length -1); i ++)
 		{
-			tempArrayTwo = tempArrayOne[i].Split(new char[]{"\t"[0]});;
+			tempArrayTwo = tempArrayOne[i].Split(new char[]{"\t"[0]});
 			// Each line needs at least three fields, and the first field needs at least 10
 			// characters, or Substring throws.
 			theList += tempArrayTwo[0].Substring(0,10) + "     " + tempArrayTwo[1] + "     " + tempArrayTwo[2] + "\n";
