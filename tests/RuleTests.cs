@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules and branches that the jobs rest on.
+// The rules and branches that the player's actions rest on.
 public class WaveRuleTests : SceneTest
 {
 	[Fact]

@@ -4,8 +4,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the game, started as the player starts it.
-public class JobTests : SceneTest
+// One test for each thing the player does, started as the player starts it.
+public class PlayTests : SceneTest
 {
 	const string oneZombie = "0;0;1;1;2;0;1;0";
 
